@@ -60,7 +60,7 @@ namespace AdvancedShooterKit
 
         protected override void FixedUpdate()
         {
-            if (resetAngles == ResetModes.UpdateBegin) m_Transform.localEulerAngles = defaultAnges;
+            if (resetAngles == ResetModes.UpdateStart) m_Transform.localEulerAngles = defaultAnges;
 
             // Each step turns by a quarter of noise with a random sign, so the path jitters
             // without drifting one way.

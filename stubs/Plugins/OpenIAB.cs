@@ -1,0 +1,27 @@
+// Stand-in for the OpenIAB billing plug-in, a store's payment service: it takes no payment, so
+// every purchase is answered unpaid (a failure, logged).
+using System;
+using UnityEngine;
+
+public class OpenIABEventManager : MonoBehaviour
+{
+    public event Action<string> purchaseSucceededEvent;
+    public event Action<string> purchaseFailedEvent;
+
+    private string[] m_Skus;
+
+    /// <summary>Starts billing for the products; its object is named "OpenIABEventManager".</summary>
+    public static OpenIABEventManager init(string[] skus)
+    {
+        OpenIABEventManager billing = new GameObject("OpenIABEventManager").AddComponent<OpenIABEventManager>();
+        billing.m_Skus = skus;
+        return billing;
+    }
+
+    public void purchaseProduct(string sku)
+    {
+        string error = Array.IndexOf(m_Skus, sku) < 0 ? "unknown product " + sku : "purchase of " + sku + " not paid";
+        Debug.Log("Billing: " + error);
+        if (purchaseFailedEvent != null) purchaseFailedEvent(error);
+    }
+}
