@@ -35,6 +35,8 @@ public class Enemy : MonoBehaviour
 
 	public void setDamage (float damage, int stateBody)
 	{
+		if (curHeath <= 0)
+			return; // a dead zombie is gone 10 s after its death, however often it is hit
 		curHeath -= (int)damage;
 		if (curHeath > 0) {
 			if (level != 3) {
