@@ -13,7 +13,15 @@ public class Store : MonoBehaviour {
 		Ads.hideBanner();
 	}
 
+	OpenIABEventManager mBilling;
 	void initPurchase () {
+		mBilling = OpenIABEventManager.init (Global.SKU);
+		mBilling.purchaseSucceededEvent += purchaseSucceeded;
+	}
+	// A pack's SKU ends with its coins in thousands.
+	void purchaseSucceeded (string sku) {
+		PlayerPrefs.SetInt (Global.KEY_COIN, PlayerPrefs.GetInt (Global.KEY_COIN) + int.Parse (sku.Substring (sku.LastIndexOf ('.') + 1)) * 1000);
+		Start ();
 	}
 	void Update(){
 		if (Input.GetKeyDown(KeyCode.Escape)) {
@@ -45,5 +53,6 @@ public class Store : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("MusicSound") == 0) {
 			clickSound.Play ();
 		}
+		mBilling.purchaseProduct (Global.SKU [state]);
 	}
 }
