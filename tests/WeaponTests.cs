@@ -143,6 +143,23 @@ public class WeaponTests
     }
 
     [Fact]
+    public void ArrowHittingThePlayerNeverSticks()
+    {
+        Drive.Mission(0, 0, 5);
+        Drive.PlayerHealth.maxHealth = 1000;
+        Drive.PlayerHealth.returnLive();
+        Drive.Rig.GetChild(1).gameObject.layer = 0;
+        Drive.Rig.GetChild(1).localPosition = new Vector3(0, -1, 4);
+        Drive.Fire();
+        Transform arrow = GameObject.Find("Arrow(Clone)").transform;
+        Drive.Run("wait 0.06");
+        Assert.True(HudElements.Instance.damageIndicator.activeSelf);
+        Assert.Null(arrow.parent);
+        Drive.Run("wait 0.1");
+        Assert.False(arrow);
+    }
+
+    [Fact]
     public void ArrowWithAnExplosionExplodes()
     {
         Drive.Mission(0, 0, 5);
