@@ -44,7 +44,8 @@ public static class Host
             case "tap":
                 Touch(word[1], true);
                 Touch(word[1], false);
-                Button button = Find<Button>(word[1]);
+                GameObject go = GameObject.Find(word[1]);
+                Button button = go ? go.GetComponent<Button>() : null;
                 if (button && button.enabled) button.onClick.Invoke();
                 Player.Frame();
                 break;
@@ -78,18 +79,12 @@ public static class Host
         return Application.loadedLevelName + ": " + string.Join(" | ", UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.text));
     }
 
-    private static T Find<T>(string name)
-    {
-        GameObject go = GameObject.Find(name);
-        return go ? go.GetComponent<T>() : default(T);
-    }
-
     private static void Touch(string name, bool down)
     {
         GameObject go = GameObject.Find(name);
         if (!go) return;
-        foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) if (down) h.OnPointerDown(new PointerEventData());
-        foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) if (!down) h.OnPointerUp(new PointerEventData());
+        if (down) foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(new PointerEventData());
+        else foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(new PointerEventData());
     }
 
     private static void Wait(float seconds)
