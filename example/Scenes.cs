@@ -158,7 +158,7 @@ public static class Scenes
         shotgun.projectiles = 6;
         GameObject arrow = Obj("Arrow", prefabs);
         arrow.AddComponent<ItemPickup>().ammoIndex = 4;
-        arrow.AddComponent<Arrow>();
+        arrow.AddComponent<Arrow>().hitDamage = 800;
         arrow.GetComponent<CapsuleCollider>().radius = 0.1f;
         Launcher("Crossbow", view, 4, 10, arrow.GetComponent<Rigidbody>(), 200);
         Rocket rocket = Obj("Rocket", prefabs).AddComponent<Rocket>();

@@ -122,11 +122,12 @@ public class WeaponTests
     public void ArrowSticksInTheZombieAndIsPickedUp()
     {
         Drive.Mission(0, 0, 5);
+        ((Launchers)Drive.Held).projectiles[0].projectile.GetComponent<Arrow>().hitDamage = 300;
         Enemy zombie = Drive.Zombie(10);
         Drive.Fire();
         Drive.Run("wait 0.4");
         Transform arrow = GameObject.Find("Arrow(Clone)").transform;
-        Assert.Equal(0, zombie.curHeath);
+        Assert.Equal(zombie.heath - 30, zombie.curHeath);
         Assert.Equal(zombie.transform, arrow.parent.parent);
         Assert.True(arrow.GetComponent<ItemPickup>().enabled && arrow.GetComponent<Collider>().enabled);
         Assert.NotNull(GameObject.Find("Blood3(Clone)"));

@@ -40,7 +40,6 @@ namespace AdvancedShooterKit
 			if (pickup) pickup.enabled = false;
 			
 			awakeTime = Time.timeSinceLevelLoad; 
-			hitDamage = 800.0f;
 			
 		}
         
@@ -77,7 +76,7 @@ namespace AdvancedShooterKit
             }
 
 
-            // With hitDamage 800, forceMagnitude is 80 and forcePower is 16000.
+            // forceMagnitude is a tenth of hitDamage, and forcePower twenty times it.
             float forceMagnitude = hitDamage/10.0f;
             float forcePower = hitDamage * 20.0f;
 
