@@ -44,8 +44,6 @@ public class WeaponScreen : MonoBehaviour
 		}
 		options (PlayerPrefs.GetInt (Global.KEY_EQUIT2));
 		options (PlayerPrefs.GetInt (Global.KEY_EQUIT1));
-
-		Invoke ("changePage", 1f);
 	}
 
 	public void click (int state)

@@ -41,7 +41,7 @@ static class Drive
         PlayerPrefs.SetInt(Global.KEY_LEVEL, level);
         PlayerPrefs.SetInt(Global.KEY_COIN, coins);
         PlayerPrefs.SetInt(Global.KEY_EQUIT1, weapon);
-        return Run("tap Play", "wait 1");
+        return Run("tap Play", "tap Start");
     }
 
     public static T Find<T>(string name)

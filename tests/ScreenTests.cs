@@ -49,13 +49,13 @@ public class ScreenTests
     }
 
     [Fact]
-    public void WeaponScreenLocksByLevelAndGoesOn()
+    public void WeaponScreenLocksByLevelAndStays()
     {
         Drive.Start();
         PlayerPrefs.SetInt(Global.KEY_COIN, 1200);
         Assert.Equal("Weapon: $1,200 | EQUIPPED | LOCKED | LOCKED | LOCKED | LOCKED | LOCKED | $500 | PISTOL | UPGRADE | DAMAGE: 55 | ACCURATE: 15", Drive.Run("tap Play"));
         Assert.Contains("PISTOL", Drive.Run("tap Weapon2"));
-        Assert.StartsWith("Main: MISSION 1", Drive.Run("wait 1"));
+        Assert.StartsWith("Weapon:", Drive.Run("wait 2"));
         Drive.Start();
         PlayerPrefs.SetInt(Global.KEY_LEVEL, 10);
         Assert.Equal(3, Drive.Run("tap Play").Split("LOCKED").Length - 1);
