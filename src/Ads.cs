@@ -47,6 +47,9 @@ public class Ads {
 		temp++;
 		if (temp >= size) {
 			temp = 0;
+			if (interstitial != null) {
+				interstitial.Destroy ();
+			}
 			interstitial = new InterstitialAd (adUnitId2);
 			AdRequest request = new AdRequest.Builder ().Build ();
 			interstitial.LoadAd (request);

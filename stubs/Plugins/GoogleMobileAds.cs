@@ -54,5 +54,6 @@ namespace GoogleMobileAds.Api
         }
 
         public void Show() { Debug.Log("Ads: interstitial " + m_AdUnitId + " shown"); }
+        public void Destroy() { }
     }
 }
