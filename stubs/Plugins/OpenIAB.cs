@@ -1,12 +1,11 @@
 // Stand-in for the OpenIAB billing plug-in, a store's payment service: it takes no payment, so
-// every purchase is answered unpaid (a failure, logged).
+// every purchase is answered unpaid, and logged.
 using System;
 using UnityEngine;
 
 public class OpenIABEventManager : MonoBehaviour
 {
     public event Action<string> purchaseSucceededEvent;
-    public event Action<string> purchaseFailedEvent;
 
     private string[] m_Skus;
 
@@ -22,6 +21,5 @@ public class OpenIABEventManager : MonoBehaviour
     {
         string error = Array.IndexOf(m_Skus, sku) < 0 ? "unknown product " + sku : "purchase of " + sku + " not paid";
         Debug.Log("Billing: " + error);
-        if (purchaseFailedEvent != null) purchaseFailedEvent(error);
     }
 }
