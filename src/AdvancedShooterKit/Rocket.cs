@@ -21,7 +21,7 @@ namespace AdvancedShooterKit
 
         private RaycastHit hitInfo;
 
-        private Vector3 defaultAnges = Vector3.zero;
+        private Vector3 defaultAngles = Vector3.zero;
 
         private float awakeTime;
 		protected AudioSource m_Audio;
@@ -40,7 +40,7 @@ namespace AdvancedShooterKit
 			m_Audio.Play();
 			
 			m_Rigidbody = GetComponent<Rigidbody>();
-            defaultAnges = m_Transform.localEulerAngles;
+            defaultAngles = m_Transform.localEulerAngles;
 
             awakeTime = Time.timeSinceLevelLoad;
 
@@ -60,7 +60,7 @@ namespace AdvancedShooterKit
 
         protected override void FixedUpdate()
         {
-            if (resetAngles == ResetModes.UpdateStart) m_Transform.localEulerAngles = defaultAnges;
+            if (resetAngles == ResetModes.UpdateStart) m_Transform.localEulerAngles = defaultAngles;
 
             // Each step turns by a quarter of noise with a random sign, so the path jitters
             // without drifting one way.
@@ -79,7 +79,7 @@ namespace AdvancedShooterKit
 
             // UpdateEnd restores the angles after velocity is set, so the jitter only bends this
             // step's direction.
-            if (resetAngles == ResetModes.UpdateEnd) m_Transform.localEulerAngles = defaultAnges;
+            if (resetAngles == ResetModes.UpdateEnd) m_Transform.localEulerAngles = defaultAngles;
 
             // The ray reaches 25 units, but the rocket explodes only when the hit lies within
             // impactDistance.
