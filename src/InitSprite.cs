@@ -56,7 +56,6 @@ public class InitSprite : MonoBehaviour
         AudioManager.Instance.PlayBackground();
         mWave = 0;
         Global.instance.camSize = new Vector2(Screen.width, Screen.height);
-        Global.instance.camSize = new Vector2(Screen.width, Screen.height);
         mInitEnemy = initEnemies();
         MapModel tmpMap = Maps.getMap(Global.map);
         mPos.position = new Vector3(tmpMap.mPos.x, tmpMap.mPos.y+3, tmpMap.mPos.z);
