@@ -42,11 +42,11 @@ public class Ads {
 	}
 
 	public static void showFullScreen(int size){
-		int temp = PlayerPrefs.GetInt ("Ads");
+		int count = PlayerPrefs.GetInt ("Ads");
 	
-		temp++;
-		if (temp >= size) {
-			temp = 0;
+		count++;
+		if (count >= size) {
+			count = 0;
 			if (interstitial != null) {
 				interstitial.Destroy ();
 			}
@@ -55,7 +55,7 @@ public class Ads {
 			interstitial.LoadAd (request);
 			interstitial.AdLoaded += HandleAdLoaded;
 		}
-		PlayerPrefs.SetInt("Ads", temp);
+		PlayerPrefs.SetInt("Ads", count);
 	}
 	public static void HandleAdLoaded(object sender, System.EventArgs args)
 	{
