@@ -34,8 +34,8 @@ public class WeaponScreen : MonoBehaviour
 			mWeapon.transform.parent.GetChild (i).GetComponent<Button> ().enabled = false;
 			mWeapon.transform.parent.GetChild (i).GetChild (2).gameObject.SetActive (true);
 		}
-		int price = PlayerPrefs.GetInt (Global.KEY_COIN);
-		txtPrice.text = String.Format ("{0:C0}", price);
+		int coins = PlayerPrefs.GetInt (Global.KEY_COIN);
+		txtPrice.text = String.Format ("{0:C0}", coins);
 		if (PlayerPrefs.GetInt (Global.KEY_EQUIT1) == 0) {
 			PlayerPrefs.SetInt (Global.KEY_EQUIT1, 1);
 		}
