@@ -72,7 +72,7 @@ public class MissionTests
         Drive.Mission();
         Assert.Equal("Main: MISSION 1 | $1,500 | MISSION COMPLETE | NEXT", Drive.Run("trigger", "wait 150"));
         Assert.Equal(1, PlayerPrefs.GetInt(Global.KEY_LEVEL));
-        Assert.Equal(1500, PlayerPrefs.GetInt(Global.KEY_COIN));
+        Assert.Equal(Global.PRICE_WIN, PlayerPrefs.GetInt(Global.KEY_COIN));
         Assert.StartsWith("Main: MISSION 2", Drive.Run("tap SaveMe", "tap Start"));
         Global.isWin = true;
         HudElements.Instance.showResult(true);
